@@ -9,7 +9,6 @@ using System.Windows.Media;
 using WpfCommon;
 using WpfCommon.Helpers;
 using WpfCommon.Models.Config;
-using WpfControl.Global;
 
 namespace BTSBusinessControls.ViewModels
 {

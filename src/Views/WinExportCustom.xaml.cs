@@ -7,7 +7,6 @@ using System.Windows.Input;
 using WpfControl;
 using WpfControl.Controls;
 using WpfControl.Utils;
-using WpfControl.Models.VXMLs;
 using WpfCommon.Helpers;
 
 namespace BTSBusinessControls.Views

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using WpfControl.Controls;
-using WpfControl.Properties;
 using WpfControl.Utils;
 
 namespace BTSBusinessControls.Views.UcConfigs

@@ -1,0 +1,12 @@
+namespace Common
+{
+    /// <summary>
+    /// 界面皮肤
+    /// </summary>
+    public enum AppSkinType
+    {
+        White,
+        Blue,
+        Black,
+    }
+}
