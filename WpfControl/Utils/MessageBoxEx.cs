@@ -7,14 +7,14 @@ namespace WpfControl.Utils
     /// </summary>
     public static class MessageBoxEx
     {
-        public static MessageBoxResult ShowWarning(string text, string caption)
+        public static void ShowWarning(string text, string caption)
         {
-            return MessageBox.Show(text, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
+            MessageBox.Show(text, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
 
-        public static MessageBoxResult ShowError(string text, string caption)
+        public static void ShowError(string text, string caption)
         {
-            return MessageBox.Show(text, caption, MessageBoxButton.OK, MessageBoxImage.Error);
+            MessageBox.Show(text, caption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 }

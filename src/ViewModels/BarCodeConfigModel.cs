@@ -244,27 +244,29 @@ namespace BTSBusinessControls.ViewModels
             sysSet.BarcodeCountEachUnit = BarcodeCountEachUnit;
             sysSet.DefaultFormPath = FormationPath;
             sysSet.CheckHisBarcodeRepeate = IsCheckRepeat;
-            // This block and the switch below read the configuration and assign to the page
-            // properties, so RepeatOperationType and NoneBarCodeOperationType are not written into
-            // sysSet by this method.
-            if (sysSet.RepeatWhenHisBarcode == SystemSet.TipType.TurnOff)
+            // The inverse of Init's mapping.
+            switch (RepeatOperationType)
             {
-                RepeatOperationType = TipOperationType.OffAlarmOff;
-            }
-            else
-            {
-                RepeatOperationType = TipOperationType.OnAlarmOn;
-            }
-            switch (sysSet.NoBarcodeWhenStart)
-            {
-                case SystemSet.TipType.BuzzerAlarmThenStop:
-                    NoneBarCodeOperationType = TipOperationType.OnAlarmOff;
+                case TipOperationType.OffAlarmOff:
+                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.TurnOff;
                     break;
-                case SystemSet.TipType.BuzzerAlarmThenStart:
-                    NoneBarCodeOperationType = TipOperationType.OnAlarmOn;
+                case TipOperationType.OnAlarmOff:
+                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.BuzzerAlarmThenStop;
                     break;
-                case SystemSet.TipType.TurnOff:
-                    NoneBarCodeOperationType = TipOperationType.OffAlarmOff;
+                case TipOperationType.OnAlarmOn:
+                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.BuzzerAlarmThenStart;
+                    break;
+            }
+            switch (NoneBarCodeOperationType)
+            {
+                case TipOperationType.OffAlarmOff:
+                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.TurnOff;
+                    break;
+                case TipOperationType.OnAlarmOff:
+                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.BuzzerAlarmThenStop;
+                    break;
+                case TipOperationType.OnAlarmOn:
+                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.BuzzerAlarmThenStart;
                     break;
             }
         }

@@ -121,6 +121,7 @@ namespace BTSBusinessControls.ViewModels
             {
                 return new RelayCommand<SysConfigParam.Language_Tpye>((type) =>
                 {
+                    CurrentLanguage = type;
                 });
             }
         }
@@ -134,6 +135,7 @@ namespace BTSBusinessControls.ViewModels
             {
                 return new RelayCommand<AppSkinType>((type) =>
                 {
+                    CurrentSkin = type;
                 });
             }
         }

@@ -565,6 +565,7 @@ namespace BTSBusinessControls.ViewModels
             {
                 sysSetting.CurrRange = currRange;
             }
+            sysSetting.ListCurrRange.Clear();
             sysSetting.ListCurrRange.Add(this.GetCurrRange(this.CurrRange1));
             sysSetting.ListCurrRange.Add(this.GetCurrRange(this.CurrRange2));
             sysSetting.ListCurrRange.Add(this.GetCurrRange(this.CurrRange3));

@@ -1,5 +1,6 @@
 using BTSBusinessControls.Views;
 using Infrastructure.Core;
+using Microsoft.Win32;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -195,14 +196,44 @@ namespace BTSBusinessControls.ViewModels
         /// </summary>
         private void ImportConfig()
         {
-
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "*.xml|*.xml";
+                if (openFileDialog.ShowDialog() != true)
+                {
+                    return;
+                }
+                // The sections show the imported values; they are kept only when Save runs.
+                InitSystemConfigView(SysconfigInit.LoadConfig(openFileDialog.FileName));
+            }
+            catch (Exception ex)
+            {
+                LogFile.LogErr(ex.ToString());
+            }
         }
         /// <summary>
         /// 导出配置
         /// </summary>
         private void ExportConfig()
         {
-
+            try
+            {
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.Filter = "*.xml|*.xml";
+                if (saveFileDialog.ShowDialog() != true)
+                {
+                    return;
+                }
+                // The sections write into a copy, so RuntimeData.SysConfig stays as it was.
+                SysConfigParam sysConfig = RuntimeData.SysConfig.Clone();
+                SaveNewestSystemConfig(sysConfig);
+                SysconfigInit.SaveConfig(sysConfig, saveFileDialog.FileName);
+            }
+            catch (Exception ex)
+            {
+                LogFile.LogErr(ex.ToString());
+            }
         }
 
         /// <summary>
