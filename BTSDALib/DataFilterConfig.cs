@@ -1,3 +1,4 @@
+using System.Reflection;
 using Common;
 
 namespace BTSDALib
@@ -26,7 +27,7 @@ namespace BTSDALib
         public void Load()
         {
             DataFilterConfig saved = ConfigSerializer.Load<DataFilterConfig>(ConfigFile);
-            foreach (var property in typeof(DataFilterConfig).GetProperties())
+            foreach (var property in typeof(DataFilterConfig).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 property.SetValue(this, property.GetValue(saved));
             }
