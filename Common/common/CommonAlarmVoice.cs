@@ -12,7 +12,7 @@ namespace common
         private SoundPlayer _player;
 
         /// <summary>
-        /// on: plays the wav file over and over; off: stops it.
+        /// on: plays the wav file; off: stops the sound that is playing.
         /// </summary>
         public void SetAlarm(bool on, string wavFile)
         {
@@ -21,7 +21,7 @@ namespace common
             if (on)
             {
                 _player = new SoundPlayer(wavFile);
-                _player.PlayLooping();
+                _player.Play();
             }
         }
     }

@@ -17,6 +17,8 @@ namespace BTSBusinessControls.Example
             var configViewModel = new WinConfigPlatformViewModel();
             // The step page shows the skin colours; the saved custom names and colours are restored here.
             configViewModel.StepConfigModel.InitStepColor(RuntimeData.SysConfig.sysSet);
+            // Once saved, the step list follows the saved start mode.
+            RuntimeData.SysConfigChangedEvent += configViewModel.StepConfigModel.RefreshDisplay;
             new WinConfigPlatform { DataContext = configViewModel }.ShowDialog();
 
             var exportViewModel = new WinExportCustomViewModel(new CustomReportParam(), WinStartType.DataFilterView);

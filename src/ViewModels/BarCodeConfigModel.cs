@@ -245,29 +245,20 @@ namespace BTSBusinessControls.ViewModels
             sysSet.DefaultFormPath = FormationPath;
             sysSet.CheckHisBarcodeRepeate = IsCheckRepeat;
             // The inverse of Init's mapping.
-            switch (RepeatOperationType)
+            sysSet.RepeatWhenHisBarcode = ToTipType(RepeatOperationType);
+            sysSet.NoBarcodeWhenStart = ToTipType(NoneBarCodeOperationType);
+        }
+
+        private static SystemSet.TipType ToTipType(TipOperationType type)
+        {
+            switch (type)
             {
-                case TipOperationType.OffAlarmOff:
-                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.TurnOff;
-                    break;
                 case TipOperationType.OnAlarmOff:
-                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.BuzzerAlarmThenStop;
-                    break;
+                    return SystemSet.TipType.BuzzerAlarmThenStop;
                 case TipOperationType.OnAlarmOn:
-                    sysSet.RepeatWhenHisBarcode = SystemSet.TipType.BuzzerAlarmThenStart;
-                    break;
-            }
-            switch (NoneBarCodeOperationType)
-            {
-                case TipOperationType.OffAlarmOff:
-                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.TurnOff;
-                    break;
-                case TipOperationType.OnAlarmOff:
-                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.BuzzerAlarmThenStop;
-                    break;
-                case TipOperationType.OnAlarmOn:
-                    sysSet.NoBarcodeWhenStart = SystemSet.TipType.BuzzerAlarmThenStart;
-                    break;
+                    return SystemSet.TipType.BuzzerAlarmThenStart;
+                default:
+                    return SystemSet.TipType.TurnOff;
             }
         }
     }
