@@ -256,6 +256,10 @@ namespace BTSBusinessControls.ViewModels
             {
                 DataGettingConfigModel.SaveToSystemSetting(sysConfig);
             }
+            if (DisplayConfigModel.IsVisible == true)
+            {
+                DisplayConfigModel.SaveToSystemSetting(sysConfig);
+            }
             if (StepConfigModel.IsVisible == true)
             {
                 StepConfigModel.SaveToSystemSetting(sysConfig);

@@ -1044,7 +1044,7 @@ namespace BTSBusinessControls.ViewModels
                 _dataFilterConfig.IsCustomExportFilter = this.IsDataFilter;
                 if (this.IsFilterByTimeRange)
                 {
-                    // All emptiness checks run before any parsing, so IsTimeValid, double.Parse
+                    // All emptiness checks run before any parsing, so IsTimeValid, double.TryParse
                     // and ToBaseTime never receive a blank or null string. The order of the
                     // warnings follows the on-screen field order.
                     if (string.IsNullOrWhiteSpace(FilterSection1Time))
@@ -1088,13 +1088,14 @@ namespace BTSBusinessControls.ViewModels
                         return false;
                     }
                     // Both cut-off voltages must be strictly positive. A value of 0 or a negative
-                    // number is rejected. The text is parsed with the current culture.
-                    if (double.Parse(FilterSection1Volt) <= 0)
+                    // number, or text that is no number, is rejected. The text is parsed with the
+                    // current culture.
+                    if (!double.TryParse(FilterSection1Volt, out double section1Volt) || section1Volt <= 0)
                     {
                         MessageBoxEx.ShowWarning(Resource.section1 + " " + Resource.pleaseImputValidNumber, Common.Resource.Resource.tip);
                         return false;
                     }
-                    if (double.Parse(FilterSection3Volt) <= 0)
+                    if (!double.TryParse(FilterSection3Volt, out double section3Volt) || section3Volt <= 0)
                     {
                         MessageBoxEx.ShowWarning(Resource.section3 + " " + Resource.pleaseImputValidNumber, Common.Resource.Resource.tip);
                         return false;
