@@ -1,9 +1,6 @@
 using Common;
-using Common.Resource;
 using Infrastructure.Core;
-using System.Windows;
 using WpfCommon;
-using static System.String;
 
 namespace BTSBusinessControls.ViewModels
 {

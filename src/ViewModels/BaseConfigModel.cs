@@ -1,5 +1,4 @@
 using Common;
-using Common.Resource;
 using Infrastructure.Core;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,6 @@ using System.Globalization;
 using System.Threading;
 using System.Windows;
 using System.Windows.Input;
-using WpfCommon;
 
 namespace BTSBusinessControls.ViewModels
 {

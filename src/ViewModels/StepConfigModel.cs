@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using WpfCommon;
 using WpfCommon.Helpers;
 using WpfCommon.Models.Config;
 

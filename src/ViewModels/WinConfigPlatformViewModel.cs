@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using Common;
-using WpfCommon;
 
 namespace BTSBusinessControls.ViewModels
 {

@@ -1,4 +1,3 @@
-using Common;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
@@ -8,11 +7,8 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Common.Resource;
 using WpfControl.Utils;
-using BTSBusinessControls.ViewModels;
-using WpfCommon;
 using BTSDALib;
 using System.Collections.ObjectModel;
-using BTSBusinessControls.Views;
 using Infrastructure.Core;
 using BTSBusinessControls.Models;
 

@@ -1,9 +1,5 @@
-using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using WpfControl.Controls;
-using WpfControl.Utils;
 
 namespace BTSBusinessControls.Views.UcConfigs
 {
