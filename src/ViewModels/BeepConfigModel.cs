@@ -319,7 +319,7 @@ namespace BTSBusinessControls.ViewModels
                 msg.Description = $"{log.PrtEn}";
             }
             // A code with no stored voice level shows level 0.
-            msg.BeepLevel = sysConfig.dicLogGrade_voice.ContainsKey(log.LogCode) ? (int)sysConfig.dicLogGrade_voice[log.LogCode] : 0;
+            msg.BeepLevel = sysConfig.dicLogGrade_voice.ContainsKey(log.LogCode) ? sysConfig.dicLogGrade_voice[log.LogCode] : 0;
             msg.FireLevel = log.FireRating;
             // ListPrtCode holds the codes that are excluded, so a code found there is shown
             // unchecked.

@@ -180,8 +180,8 @@ namespace BTSBusinessControls.ViewModels
                 // Result is set before Close so the code that opened the window reads OK once it
                 // closes. This line is reached only if persisting and both events finished without
                 // throwing.
-                BTSBusinessControls.Views.WinConfigPlatform.Instance.Result = MessageBoxResult.OK;
-                ((Window)BTSBusinessControls.Views.WinConfigPlatform.Instance).Close();
+                WinConfigPlatform.Instance.Result = MessageBoxResult.OK;
+                WinConfigPlatform.Instance.Close();
             }
             catch (Exception ex)
             {
