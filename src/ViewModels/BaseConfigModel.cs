@@ -140,7 +140,6 @@ namespace BTSBusinessControls.ViewModels
 
         public override void Init(SysConfigParam sysConfig)
         {
-            SystemSet set = sysConfig.sysSet;
             // The selectable start modes are every enum value except ModeAll.
             List<SystemSet.StartMode81> modeList = new List<SystemSet.StartMode81>((SystemSet.StartMode81[])Enum.GetValues(typeof(SystemSet.StartMode81)));
             modeList.Remove(SystemSet.StartMode81.ModeAll);
@@ -186,7 +185,7 @@ namespace BTSBusinessControls.ViewModels
         /// <param name="type"></param>
         public void SetSkin(AppSkinType type)
         {
-            ResourceDictionary dic = null;
+            ResourceDictionary dic;
             if (type == AppSkinType.White)
             {
                 dic = new ResourceDictionary() { Source = new Uri("pack://application:,,,/WpfControl;component/Resources/Color.white.xaml", UriKind.RelativeOrAbsolute) };
@@ -227,7 +226,7 @@ namespace BTSBusinessControls.ViewModels
         public static void SetLang(SysConfigParam.Language_Tpye type)
         {
             // Unlisted language values fall back to zh-CN through the default case.
-            string cultureName = "zh-CN";
+            string cultureName;
             switch (type)
             {
                 case SysConfigParam.Language_Tpye.Chinese:

@@ -241,8 +241,7 @@ namespace BTSBusinessControls.ViewModels
         {
             IsEnabled = sysConfig.IsBeep;
             // Stored alarm type 0 to 3 selects the mode; any other number is shown as Continuous.
-            int x = sysConfig.AlarmType;
-            switch (x)
+            switch (sysConfig.AlarmType)
             {
                 case 0:
                     WarningType = BeepWarningType.Continuous;

@@ -419,8 +419,8 @@ namespace BTSBusinessControls.ViewModels
                 return new RelayCommand(() =>
                 {
                     // Professional mode offers every step type; otherwise only the normal set is
-                    // offered. The initial value is overwritten by either branch.
-                    StepType.type[] source = StepType.NormalStepTypeColleges;
+                    // offered.
+                    StepType.type[] source;
                     if (RuntimeData.SysConfig.sysSet.StartModee81== SystemSet.StartMode81.专业模式)
                     {
                         source = StepType.AllStepTypeColleges;
@@ -481,7 +481,7 @@ namespace BTSBusinessControls.ViewModels
             this.DefaultRecordTime = sysSetting.DefaultRecordTime;
             this.MinRecordTime = sysSetting.MinRecordTime;
 
-            StepType.type[] source = StepType.NormalStepTypeColleges;
+            StepType.type[] source;
             if (RuntimeData.SysConfig.sysSet.StartModee81== SystemSet.StartMode81.专业模式)
             {
                 source = StepType.AllStepTypeColleges;
@@ -525,7 +525,7 @@ namespace BTSBusinessControls.ViewModels
         public  void  RefreshDisplay()
         {
             SystemSet sysSetting = RuntimeData.SysConfig.sysSet;
-            StepType.type[] source = StepType.NormalStepTypeColleges;
+            StepType.type[] source;
             if (RuntimeData.SysConfig.sysSet.StartModee81 == SystemSet.StartMode81.专业模式)
             {
                 source = StepType.AllStepTypeColleges;
@@ -647,7 +647,7 @@ namespace BTSBusinessControls.ViewModels
         /// </summary>
         public void InitStepColor(SystemSet sysSetting)
         {
-            StepType.type[] source = StepType.NormalStepTypeColleges;
+            StepType.type[] source;
             // The offered set follows the global start mode, not sysSetting's mode.
             if (RuntimeData.SysConfig.sysSet.StartModee81== SystemSet.StartMode81.专业模式)
             {
