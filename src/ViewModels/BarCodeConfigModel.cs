@@ -73,21 +73,21 @@ namespace BTSBusinessControls.ViewModels
             }
         }
 
-        private uint _channelCount;
+        private uint _barcodeCountEachUnit;
 
         /// <summary>
         /// 每组电池的条码数
         /// </summary>
         public uint BarcodeCountEachUnit
         {
-            get { return _channelCount; }
+            get { return _barcodeCountEachUnit; }
             set
             {
-                if (_channelCount == value)
+                if (_barcodeCountEachUnit == value)
                 {
                     return;
                 }
-                _channelCount = value;
+                _barcodeCountEachUnit = value;
                 OnPropertyChanged(() => BarcodeCountEachUnit);
             }
         }
