@@ -271,10 +271,10 @@ namespace BTSBusinessControls.ViewModels
 
 
             BeepDetailList.Clear();
-            // Only fault codes with level 2 or higher are listed as alarm candidates.
+            // Only fault codes of level Error or higher are listed as alarm candidates.
             foreach (var item in DevLog.GetInstance().DicLogs)
             {
-                if ((int)item.Value.LogLeaverr >= 2)
+                if (item.Value.LogLeaverr >= DevLogItem.Level.Error)
                 {
                     AddLog(item.Value, sysConfig);
                 }
@@ -282,11 +282,11 @@ namespace BTSBusinessControls.ViewModels
 
             foreach (var item in DevLog.GetInstance().DicLogsPlus)
             {
-                // From the extended log table, only codes in the range 100000 to 199999 with level
-                // 2 or higher are listed, for example 150000 is included and 200000 is not.
+                // From the extended log table, only codes in the range 100000 to 199999 of level
+                // Error or higher are listed, for example 150000 is included and 200000 is not.
                 if (item.Value.LogCode >= 100000 && item.Value.LogCode < 200000)
                 {
-                    if ((int)item.Value.LogLeaverr >= 2)
+                    if (item.Value.LogLeaverr >= DevLogItem.Level.Error)
                     {
                         AddLog(item.Value, sysConfig, true);
                     }

@@ -27,7 +27,7 @@ namespace BTSBusinessControls.ViewModels
         /// 构造函数
         /// </summary>
         /// <param name="file">the opened data file, or null: then every axis is offered</param>
-        /// <param name="startType">in DataFilterView the axes 107 to 114 are not offered</param>
+        /// <param name="startType">in DataFilterView the aux axes AuxVoltMax to AuxEnvTemp are not offered</param>
         public WinAddCurveViewModel(IBTSFile file, WinStartType startType)
         {
             _file = file;
@@ -121,7 +121,7 @@ namespace BTSBusinessControls.ViewModels
 
         /// <summary>
         /// 初始化坐标轴: the record and cycle columns, less work time and labels where the file has
-        /// none, and less 107 to 114 in DataFilterView.
+        /// none, and less the aux axes AuxVoltMax to AuxEnvTemp in DataFilterView.
         /// </summary>
         public void InitXAxis()
         {
@@ -130,7 +130,7 @@ namespace BTSBusinessControls.ViewModels
             XAxisList = AllDetailAxis.Union(AllCustomCycleAxis)
                 .Where(t => t != AxisType.Workinghours_H || hasWorkTime)
                 .Where(t => (t != AxisType.Label1 && t != AxisType.Label2) || hasLabel)
-                .Where(t => !(_startType == WinStartType.DataFilterView && (int)t >= 107 && (int)t <= 114))
+                .Where(t => !(_startType == WinStartType.DataFilterView && t >= AxisType.AuxVoltMax && t <= AxisType.AuxEnvTemp))
                 .Select(t => new ExportCustomAxisTypeModel() { AxisType = t, Name = Text(t) })
                 .ToList();
             LoadYAxis();

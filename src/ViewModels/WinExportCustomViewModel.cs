@@ -645,11 +645,11 @@ namespace BTSBusinessControls.ViewModels
                 {
                     continue;
                 }
-                // In DataFilterView, axis values 107 to 114 are left out of the cycle table.
-                // SaveConfig rebuilds ListAllCycleDisplay and ListCycleDisplay from this list, so
-                // saving from that view drops those axes from both. A later open in another view
+                // In DataFilterView, the aux axes AuxVoltMax to AuxEnvTemp are left out of the cycle
+                // table. SaveConfig rebuilds ListAllCycleDisplay and ListCycleDisplay from this list,
+                // so saving from that view drops those axes from both. A later open in another view
                 // appends them at the end, unchecked.
-                if (StartType == WpfCommon.WinStartType.DataFilterView && (int)t >= 107 && (int)t <= 114)
+                if (StartType == WpfCommon.WinStartType.DataFilterView && t >= AxisType.AuxVoltMax && t <= AxisType.AuxEnvTemp)
                 {
                     continue;
                 }
@@ -669,7 +669,7 @@ namespace BTSBusinessControls.ViewModels
                 {
                     continue;
                 }
-                if (StartType == WpfCommon.WinStartType.DataFilterView && (int)t >= 107 && (int)t <= 114)
+                if (StartType == WpfCommon.WinStartType.DataFilterView && t >= AxisType.AuxVoltMax && t <= AxisType.AuxEnvTemp)
                 {
                     continue;
                 }
