@@ -491,14 +491,14 @@ namespace BTSBusinessControls.ViewModels
                 source = StepType.NormalStepTypeColleges;
             }
             List<DataGridStepColorModel> vms = new List<DataGridStepColorModel>();
-            foreach (var stepType in source) {
+            foreach (var stepType in source)
+            {
                 var vm = new DataGridStepColorModel();
                 vm.StepType = stepType;
                 // An item is checked only if its type is in the saved ListStepType. Types saved
                 // but not offered in the current mode are dropped from the list.
                 vm.IsChecked = sysSetting.ListStepType.Contains(stepType);
                 vm.CustomName = null;
-               
                 this.InitStepColor(vm);
                 vms.Add(vm);
             }
@@ -522,7 +522,7 @@ namespace BTSBusinessControls.ViewModels
         /// Rebuilds the step list from the global RuntimeData settings, not from a passed-in
         /// config. It uses the same mode rules and skin colours as Init.
         /// </summary>
-        public  void  RefreshDisplay()
+        public void RefreshDisplay()
         {
             SystemSet sysSetting = RuntimeData.SysConfig.sysSet;
             StepType.type[] source;
@@ -657,7 +657,7 @@ namespace BTSBusinessControls.ViewModels
             {
                 source = StepType.NormalStepTypeColleges;
             }
-                List<DataGridStepColorModel> vms = new List<DataGridStepColorModel>();
+            List<DataGridStepColorModel> vms = new List<DataGridStepColorModel>();
             foreach (var stepType in source)
             {
                 var vm = new DataGridStepColorModel();

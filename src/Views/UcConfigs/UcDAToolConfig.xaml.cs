@@ -7,7 +7,7 @@ namespace BTSBusinessControls.Views.UcConfigs
     /// UcDAToolConfig.xaml 的交互逻辑
     /// </summary>
     public partial class UcDAToolConfig : UserControl
-    {        
+    {
         public UcDAToolConfig()
         {
             InitializeComponent();
