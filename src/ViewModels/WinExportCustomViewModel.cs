@@ -1328,25 +1328,26 @@ namespace BTSBusinessControls.ViewModels
             get
             {
                 return new RelayCommand(() =>
-           {
-               try
-               {
-                   // This preset fills only the time-range fields and does not switch
-                   // IsFilterByTimeRange on. The strings use the display time format that
-                   // IsTimeValid checks, and they are stored only after SaveConfig validates them.
-                   FilterSection1Time = "10:00";
-                   FilterSection1Volt = "20";
-                   FilterSection2Time1 = "40:00";
-                   FilterSection2Time2 = "01:00";
-                   FilterSection3Volt = "20";
-               }
-               catch (Exception ex)
-               {
-                   // Failures from setting the fields are logged rather than allowed to escape the
-                   // command.
-                   Common.LogFile.LogErr(string.Format("btnC1_Click {0}", ex.ToString()));
-               }
-           });
+                {
+                    try
+                    {
+                        // This preset fills only the time-range fields and does not switch
+                        // IsFilterByTimeRange on. The strings use the display time format that
+                        // IsTimeValid checks, and they are stored only after SaveConfig validates
+                        // them.
+                        FilterSection1Time = "10:00";
+                        FilterSection1Volt = "20";
+                        FilterSection2Time1 = "40:00";
+                        FilterSection2Time2 = "01:00";
+                        FilterSection3Volt = "20";
+                    }
+                    catch (Exception ex)
+                    {
+                        // Failures from setting the fields are logged rather than allowed to escape
+                        // the command.
+                        Common.LogFile.LogErr(string.Format("btnC1_Click {0}", ex.ToString()));
+                    }
+                });
             }
         }
         /// <summary>
@@ -1357,22 +1358,22 @@ namespace BTSBusinessControls.ViewModels
             get
             {
                 return new RelayCommand(() =>
-           {
-               try
-               {
-                   // Same as the other preset: only the fields are filled, and nothing is saved
-                   // until SaveConfig.
-                   FilterSection1Time = "30:00";
-                   FilterSection1Volt = "20";
-                   FilterSection2Time1 = "4:00:00";
-                   FilterSection2Time2 = "01:00";
-                   FilterSection3Volt = "20";
-               }
-               catch (Exception ex)
-               {
-                   Common.LogFile.LogErr(string.Format("btnC1_Click {0}", ex.ToString()));
-               }
-           });
+                {
+                    try
+                    {
+                        // Same as the other preset: only the fields are filled, and nothing is
+                        // saved until SaveConfig.
+                        FilterSection1Time = "30:00";
+                        FilterSection1Volt = "20";
+                        FilterSection2Time1 = "4:00:00";
+                        FilterSection2Time2 = "01:00";
+                        FilterSection3Volt = "20";
+                    }
+                    catch (Exception ex)
+                    {
+                        Common.LogFile.LogErr(string.Format("btnC1_Click {0}", ex.ToString()));
+                    }
+                });
             }
         }
 
