@@ -32,7 +32,7 @@ namespace BTSBusinessControls.ViewModels
         private bool isShowTempBox;
         private bool isShowOther;
         private bool isZeroRecord;
-        SysGlobalPrt _globalPrt = new SysGlobalPrt();
+        SysGlobalPrt _globalPrt;
         private string canBusNumber;
         private string rs485BusNumber;
         private bool startSearchBmsID;
